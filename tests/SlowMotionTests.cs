@@ -9,7 +9,7 @@ public class SlowMotionTests {
     readonly AudioSource sound;
 
     public SlowMotionTests () {
-        Engine.Reset();
+        Game.Reset();
         GameObject player = new GameObject("Player");
         GameObject gun = new GameObject("Gun");
         gun.transform.parent = player.transform;

@@ -4,7 +4,7 @@ using Xunit;
 
 public class TutorialAndPoolTests {
     public TutorialAndPoolTests () {
-        Engine.Reset();
+        Game.Reset();
     }
 
     [Fact]

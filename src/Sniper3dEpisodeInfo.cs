@@ -1,0 +1,5 @@
+using UnityEngine;
+
+/// <summary>Marks the level's episode in the scene.</summary>
+public class Sniper3dEpisodeInfo : MonoBehaviour {
+}

@@ -1,0 +1,4 @@
+/// <summary>A weapon offered to the player.</summary>
+public class WeaponInfo {
+    public int id;
+}
