@@ -63,6 +63,7 @@ public class LevelFlowTests {
         Assert.False(screen.MenuButton.activeSelf);
         Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial());
         Assert.Equal(60, PreferenceManager.getLeaderBoardScore());
+        Assert.True(PlayerPrefs.HasKey("LATEST_LEVEL"));
         Assert.False(PreferenceManager.GetHasFinishedLevel(1));
 
         Engine.Step();

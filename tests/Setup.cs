@@ -31,5 +31,11 @@ static class Game {
         person.GetComponent<EnemyScript>().setDamage(100f, person.transform.position, headShot);
     }
 
+    /// <summary>Shoots the level's two enemies dead.</summary>
+    public static void Win (Level level) {
+        Kill(level.spawnManager.enemies[0]);
+        Kill(level.spawnManager.enemies[1]);
+    }
+
     public static int Cash { get { return PlayerPrefs.GetInt(Constants.PLAYER_CASH, 0); } }
 }
