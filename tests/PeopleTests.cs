@@ -262,10 +262,10 @@ public class PeopleTests {
 
     [Fact]
     public void ALivingEnemyInFrontOfTheCameraGetsAnIndicatorHeldNearTheScreensCentre () {
-        PrisonerBehaviour farOff = Person("Far off", 500, 10);
-        PrisonerBehaviour civilian = Person("Civilian", 0, 20);
+        PrisonerBehaviour farOff = Person("Far off", 500, 10, At(500, 10, 100f));
+        PrisonerBehaviour civilian = Person("Civilian", 0, 20, At(0, 20, 100f));
         civilian.GetComponent<DamageManager>().isCivilian = true;
-        PrisonerBehaviour behind = Person("Behind", 0, -20);
+        PrisonerBehaviour behind = Person("Behind", 0, -20, At(0, -20, 100f));
         Spawn(farOff, civilian, behind);
         Engine.Step(2);
 
