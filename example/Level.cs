@@ -78,7 +78,7 @@ public class Level {
         level.switchHandler.PABstartingPos = new[] { Make("PAB start", null, new Vector3(0, 2, 20)).transform };
         level.switchHandler.PABstartingPos[0].eulerAngles = new Vector3(0, 30, 0);
 
-        PrisonerBehaviour walker = Person("Walker", new Vector3(-6, 0, 48), Path("Walker path",
+        PrisonerBehaviour walker = Person("Walker", new Vector3(-6, 0, 44), Path("Walker path",
             Waypoint(new Vector3(-6, 0, 60), 2f, Point.Anim.WAVE), Waypoint(new Vector3(6, 0, 60), 2f, Point.Anim.TALK),
             Waypoint(new Vector3(0, 0, 48), 2f, Point.Anim.NONE)));
         PrisonerBehaviour shooter = Person("Shooter", new Vector3(12, 0, 60), Path("Shooter path",
@@ -95,7 +95,7 @@ public class Level {
         PrisonerBehaviour civilian = Person("Civilian", new Vector3(-12, 0, 52), Path("Civilian path",
             Waypoint(new Vector3(-12, 0, 54), 10f, Point.Anim.CONVERSATION)));
         civilian.isCivilian = civilian.GetComponent<DamageManager>().isCivilian = true;
-        civilian.PanicPoint = Waypoint(new Vector3(-30, 0, 52), 1000f, Point.Anim.SCARED, Point.Transition.MALERUN);
+        civilian.PanicPoint = Waypoint(new Vector3(-35, 0, 52), 1000f, Point.Anim.SCARED, Point.Transition.MALERUN);
         level.spawnManager = Make("EnemySpawnManager").AddComponent<EnemySpawnManager>();
         level.spawnManager.enemies = new[] { walker.gameObject, shooter.gameObject, civilian.gameObject };
         level.switchHandler.levelSpawnManager = level.spawnManager;
@@ -133,9 +133,16 @@ public class Level {
         return level;
     }
 
+    /// <summary>The gaits whose clips move the body, in units a second; every other State's clip is still.</summary>
+    static readonly Point.Transition[] WalkingGaits = { Point.Transition.WALKING, Point.Transition.FEMALEWALK, Point.Transition.BriefCaseWalk,
+        Point.Transition.SNEAK, Point.Transition.CAUTIOUSWALK, Point.Transition.CLIMBING, Point.Transition.DRAGBODY,
+        Point.Transition.FATMANWALK, Point.Transition.THIEFWALK, Point.Transition.WALKONROPE };
+    static readonly Point.Transition[] RunningGaits = { Point.Transition.RUNNING, Point.Transition.FEMALERUN, Point.Transition.FREAKOUT };
+    const float WalkingClipSpeed = 1f, RunningClipSpeed = 3f;
+
     /// <summary>
     /// A person as the level's prefabs hold one, inactive until spawned: health, hit box, capsule,
-    /// navigation agent, an animated body and the point its indicator aims at.
+    /// navigation agent, an animated body whose gaits move it, and the point its indicator aims at.
     /// </summary>
     public static PrisonerBehaviour Person (string name, Vector3 position, GameObject path) {
         GameObject person = Make(name, null, position);
@@ -144,7 +151,13 @@ public class Level {
         person.AddComponent<EnemyScript>();
         person.AddComponent<CapsuleCollider>();
         person.AddComponent<NavMeshAgent>();
-        Make("Body", person.transform, position).AddComponent<Animator>();
+        Animator body = Make("Body", person.transform, position).AddComponent<Animator>();
+        foreach (Point.Transition gait in WalkingGaits) {
+            body.clipSpeeds[(int)gait] = WalkingClipSpeed;
+        }
+        foreach (Point.Transition gait in RunningGaits) {
+            body.clipSpeeds[(int)gait] = RunningClipSpeed;
+        }
         Make(PrisonerBehaviour.PointerTargetTag, person.transform, position + new Vector3(0, 1.7f, 0));
         PrisonerBehaviour behaviour = person.AddComponent<PrisonerBehaviour>();
         behaviour.TargetGO = path;

@@ -13,10 +13,19 @@ public class UsePanicPath : MonoBehaviour {
     IEnumerator runPanicPath () {
         Animator animator = GetComponentInChildren<Animator>();
         NavMeshAgent agent = GetComponent<NavMeshAgent>();
+        float speedOffset = GetComponent<PrisonerBehaviour>().speedOffsetPlayer;
         animator.SetInteger("State", (int)Point.Transition.RUNNING);
         foreach (Point point in panicPath) {
             agent.SetDestination(point.transform.position);
-            while (agent.enabled && Vector3.Distance(transform.position, point.transform.position) > 0.01f) {
+            while (Vector3.Distance(transform.position, point.transform.position) > 0.01f) {
+                // Death turns the agent off: the dead stay where they fall, in their death state.
+                if (!agent.enabled) {
+                    yield break;
+                }
+                // PrisonerBehaviour is off, so the running clip's root motion sets the speed here, as it does there.
+                if (Time.deltaTime > 0) {
+                    agent.speed = Vector3.Magnitude(animator.deltaPosition / Time.deltaTime * speedOffset);
+                }
                 yield return null;
             }
         }

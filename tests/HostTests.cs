@@ -17,9 +17,9 @@ public class HostTests {
         }
         string[] lines = output.ToString().Split('\n');
 
-        Assert.Contains("Walker at (-6.0, 0.0, 51.2), State WALKING, hp 100", lines);
-        Assert.Contains("Civilian at (-16.8, 0.0, 52.0), State RUNNING, hp 100", lines);
-        Assert.Contains("Shooter at (12.0, 0.0, 55.2), State AIMING, hp 100", lines);
+        Assert.Contains("Walker at (-6.0, 0.0, 52.0), State WALKING, hp 100", lines);
+        Assert.Contains("Civilian at (-26.4, 0.0, 52.0), State RUNNING, hp 100", lines);
+        Assert.Contains("Shooter at (12.0, 0.0, 55.9), State AIMING, hp 100", lines);
         Assert.Contains("Unknown command: jump", lines);
         Assert.Contains("No one named Nobody in the level", lines);
         Assert.Contains("Cash : 500", lines);

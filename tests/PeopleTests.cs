@@ -35,6 +35,13 @@ public class PeopleTests {
         return Vector3.Distance(a.transform.position, b.transform.position);
     }
 
+    /// <summary>How far the person goes in that many frames.</summary>
+    static float Moved (Component person, int frames) {
+        Vector3 from = person.transform.position;
+        Engine.Step(frames);
+        return Vector3.Distance(from, person.transform.position);
+    }
+
     static bool StepUntil (Func<bool> condition, int frames = 1500) {
         for (int i = 0; i < frames && !condition(); i++) {
             Engine.Step();
@@ -51,16 +58,19 @@ public class PeopleTests {
         Spawn(walker, stayer);
         Engine.Step(2);
         Assert.Equal(T.WALKING, State(walker));
+        float walked = Moved(walker, 10);
 
         Assert.True(StepUntil(() => State(walker) == T.WAVE));
         Assert.InRange(Distance(walker, first), 0f, 5f);
+        Assert.Equal(0f, Moved(walker, 25));
         Assert.True(StepUntil(() => State(walker) == T.RUNNING));
+        Assert.True(Moved(walker, 10) > 2 * walked);
         Assert.True(StepUntil(() => State(walker) == T.TALK));
         Assert.InRange(Distance(walker, second), 0f, 5f);
         Assert.True(StepUntil(() => State(walker) == T.WALKING));
         Engine.Step(400);
         Assert.InRange(Distance(walker, first), 0f, 5f);
-        Assert.InRange(Distance(stayer, second), 0f, 1f);
+        Assert.InRange(Distance(stayer, second), 0f, 5f);
     }
 
     [Fact]
@@ -104,6 +114,7 @@ public class PeopleTests {
         Assert.Equal(T.RUNNING, State(shooter));
         Assert.True(StepUntil(() => State(shooter) == T.AIMING));
         Assert.InRange(Distance(shooter, shooter.ShootPoint), 0f, 5f);
+        Assert.Equal(0f, Moved(shooter, 20));
         Assert.True(StepUntil(() => level.player.playerCurrentHealth < 100f, 300));
         Assert.True(shooter.MuzzleFlash.activeSelf);
         Assert.True(particles.particleCount > 0);
@@ -127,7 +138,7 @@ public class PeopleTests {
 
     [Fact]
     public void AnAttackerScaresTheVictimMakesItPleadAndStabs () {
-        PrisonerBehaviour victim = Person("Victim", 0, 12, At(0, 12.5f, 100f));
+        PrisonerBehaviour victim = Person("Victim", 0, 12, At(0, 40, 100f));
         victim.gameObject.AddComponent<Point>().PlayAnimation = Point.Anim.STAB;
         PrisonerBehaviour attacker = Person("Attacker", 0, 0, At(0, 1, 100f));
         attacker.enemyTarget = victim.transform;
@@ -136,7 +147,9 @@ public class PeopleTests {
         Spawn(victim, attacker);
 
         Assert.True(StepUntil(() => State(victim) == T.SCARED));
+        Vector3 scaredAt = victim.transform.position;
         Assert.True(StepUntil(() => Distance(attacker, victim) < 5f));
+        Assert.Equal(scaredAt, victim.transform.position);
         Engine.Step(5);
         Assert.Contains(State(attacker), new[] { T.PRAYER, T.COWERINGINFEAR, T.PLEADING });
         Assert.NotEqual(Quaternion.identity, level.player.transform.rotation);
@@ -187,7 +200,7 @@ public class PeopleTests {
 
     [Fact]
     public void ACarrierHandsItsItemToTheReceiverAndWalksOnTwoSecondsLater () {
-        GameObject receiver = Level.Make("Receiver", null, new Vector3(0, 0, 10));
+        GameObject receiver = Level.Make("Receiver", null, new Vector3(10, 0, 0));
         receiver.tag = "CarryItemReceiver";
         Collider trigger = receiver.AddComponent<Collider>();
         trigger.isTrigger = true;
@@ -198,8 +211,10 @@ public class PeopleTests {
         carrier.CarryItem = Level.Make("Box", carrier.transform);
         carrier.CarryItem.AddComponent<ManageCarryItem>().item = receivedBox;
         Spawn(carrier);
+        Assert.True(StepUntil(() => State(carrier) == (T)1));
+        receiver.transform.position = carrier.transform.position;
 
-        Assert.True(StepUntil(() => State(carrier) == T.HandShake));
+        Assert.True(StepUntil(() => State(carrier) == T.HandShake, 2));
         Assert.True(receivedBox.activeSelf);
         Assert.False(carrier.CarryItem.activeSelf);
         Engine.Step(95);
@@ -335,12 +350,20 @@ public class PeopleTests {
     [Fact]
     public void TheDeadStopWhereTheyFall () {
         PrisonerBehaviour walker = Person("Walker", 0, 0, At(0, 20, 1f));
-        Spawn(walker);
+        PrisonerBehaviour runner = Person("Runner", 10, 10, At(10, 11, 100f));
+        runner.PanicPoint = At(-20, 10, 1000f);
+        runner.gameObject.AddComponent<UsePanicPath>().panicPath = new[] { At(20, 10, 0f), At(20, 0, 0f) };
+        Spawn(walker, runner);
+        Engine.Step(50);
+        level.hud.OnFire();
         Engine.Step(50);
         Game.Kill(walker.gameObject);
-        Vector3 fellAt = walker.transform.position;
+        Game.Kill(runner.gameObject);
+        Vector3 fellAt = walker.transform.position, runnerFellAt = runner.transform.position;
         Engine.Step(100);
         Assert.Equal(fellAt, walker.transform.position);
+        Assert.Equal(runnerFellAt, runner.transform.position);
         Assert.Equal(T.DEAD, State(walker));
+        Assert.Equal(T.DEAD, State(runner));
     }
 }

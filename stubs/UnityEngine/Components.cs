@@ -15,14 +15,20 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode = AnimatorUpdateMode.Normal;
         public float speed = 1f;
 
+        /// <summary>The speed at which the clip of each State value moves the body, as the scene's animator controller sets it; a State not listed has a still clip.</summary>
+        public readonly Dictionary<int, float> clipSpeeds = new Dictionary<int, float>();
+
         public void SetInteger(string name, int value) { integers[name] = value; }
         public int GetInteger(string name) { return integers.TryGetValue(name, out int value) ? value : 0; }
 
-        /// <summary>Root motion: there are no clips, so the body moves forward at the animator's speed.</summary>
-        public Vector3 deltaPosition { get { return transform.forward * speed * Time.deltaTime; } }
+        /// <summary>Root motion: the body moves forward at the speed of the clip that the State plays.</summary>
+        public Vector3 deltaPosition
+        {
+            get { return transform.forward * (clipSpeeds.TryGetValue(GetInteger("State"), out float clip) ? clip : 0f) * speed * Time.deltaTime; }
+        }
     }
 
-    /// <summary>Moves straight to its destination at speed each frame, facing the way it goes.</summary>
+    /// <summary>Moves straight to its destination at speed each frame, facing the way it goes while it moves.</summary>
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
@@ -40,6 +46,7 @@ namespace UnityEngine
             if (destination == null) return;
             Vector3 way = destination.Value - transform.position;
             float step = speed * Time.deltaTime;
+            if (step <= 0) return;
             Vector3 flat = new Vector3(way.x, 0, way.z);
             if (flat.magnitude > 1e-3f) transform.rotation = Quaternion.LookRotation(flat);
             if (way.magnitude <= step)
