@@ -158,29 +158,34 @@ public class PeopleTests {
     }
 
     [Fact]
-    public void AThiefSnatchesTheItemAndTheVictimChasesIt () {
-        PrisonerBehaviour victim = Person("Victim", 0, 10, At(0, 40, 100f));
+    public void AThiefSnatchesTheItemAndTheVictimChasesItWhetherWalkingOrStanding () {
+        PrisonerBehaviour walking = Person("Walking victim", 0, 10, At(0, 40, 100f)), standing = Person("Standing victim", 20, 10, At(20, 11, 100f));
+        PrisonerBehaviour walkingThief = Thief(walking, 0), standingThief = Thief(standing, 20);
+        Spawn(walking, walkingThief, standing, standingThief);
+
+        Assert.True(StepUntil(() => walkingThief.stolenItem.activeSelf && standingThief.stolenItem.activeSelf));
+        Assert.False(walking.CarryItem.activeSelf);
+        Assert.Equal(T.FREAKOUT, State(walking));
+        Engine.Step(110);
+        Assert.Same(walkingThief.gameObject, walking.thiefTarget);
+        Assert.Same(standingThief.gameObject, standing.thiefTarget);
+        Assert.True(StepUntil(() => Distance(walking, walkingThief) < 5f && Distance(standing, standingThief) < 5f));
+    }
+
+    /// <summary>A thief at (x, 0) after the victim's purse, who then runs off to (x, -10).</summary>
+    static PrisonerBehaviour Thief (PrisonerBehaviour victim, float x) {
         victim.gameObject.AddComponent<Point>().PlayAnimation = Point.Anim.SNACHPURSE;
         victim.CarryItem = Level.Make("Purse", victim.transform);
-        PrisonerBehaviour thief = Person("Thief", 0, 0, At(0, 1, 100f));
+        PrisonerBehaviour thief = Person("Thief", x, 0, At(x, 1, 100f));
         thief.gameObject.AddComponent<Point>();
         thief.isThief = true;
         thief.speedOffsetPlayer = 3f;
         thief.enemyTarget = victim.transform;
         thief.AttackAfterTime = 0.5f;
-        thief.PanicPoint = At(0, -30, 1000f, Point.Anim.NONE, T.MALERUN);
+        thief.PanicPoint = At(x, -10, 1000f, Point.Anim.NONE, T.MALERUN);
         thief.stolenItem = Level.Make("Stolen purse", thief.transform);
         thief.stolenItem.SetActive(false);
-        Spawn(victim, thief);
-
-        Assert.True(StepUntil(() => thief.stolenItem.activeSelf));
-        Assert.False(victim.CarryItem.activeSelf);
-        Assert.Equal(T.FREAKOUT, State(victim));
-        Engine.Step(110);
-        Assert.Same(thief.gameObject, victim.thiefTarget);
-        float robbedAt = victim.transform.position.z;
-        Engine.Step(100);
-        Assert.True(victim.transform.position.z < robbedAt - 1f);
+        return thief;
     }
 
     [Fact]
