@@ -179,9 +179,8 @@ public class LevelWinFail : MonoBehaviour {
 					OnNext ();
 					break;
 				default:
-					// Any other response code retries the whole call, which shows another ad and
-					// sends another request each time, with no limit.
-					OnRetry ();
+					// Any other response code leaves the result screen up, so the player can tap
+					// retry again.
 					break;
 				}
 			
@@ -419,6 +418,7 @@ public class LevelWinFail : MonoBehaviour {
 
             xp = 0;
             cash = 0;
+            gold = 0;
             CashReward.text = cash.ToString();
             goldReward = 0;
 
@@ -581,11 +581,16 @@ public class LevelWinFail : MonoBehaviour {
 				break;
 			default:
 				Constants.AppendIfContainsAndLog (ref Constants.EventTutorialFinish, ":CallFail", "TutorialComplete");
-				// A failed call retries immediately and with no limit until the server succeeds.
-				StartCoroutine (ServerCallMissionComplete (cashToGive, goldToGive, killPointsToGive, xpToGive, won));
+				// A failed call is sent again after the call's 3 s timeout, until the server succeeds.
+				StartCoroutine (RetryMissionComplete (cashToGive, goldToGive, killPointsToGive, xpToGive, won));
 				break;
 			}
 
 		});
     }
+
+	IEnumerator RetryMissionComplete(int cashToGive, int goldToGive, int killPointsToGive, int xpToGive, bool won){
+		yield return new WaitForSeconds (3);
+		StartCoroutine (ServerCallMissionComplete (cashToGive, goldToGive, killPointsToGive, xpToGive, won));
+	}
 }

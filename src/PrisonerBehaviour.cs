@@ -1233,7 +1233,7 @@ public class PrisonerBehaviour : MonoBehaviour
             // attacker.
             Quaternion targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
             float rotThreshold = 1f;
-            while (Constants.AngleDiff(transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
+            while (Constants.AngleDiff(enemyTarget.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
             {
                 targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
                 counter = 0;

@@ -73,6 +73,7 @@ public class SlowMotionManager : MonoBehaviour {
 		
 		if( SoundManager.GetInstance() )
 		{
+			SoundManager.GetInstance().SlowMo.pitch = .3f;
 			SoundManager.GetInstance().Play(SoundManager.Sound.SLOWMO);
 		}
 		

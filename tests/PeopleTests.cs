@@ -155,6 +155,10 @@ public class PeopleTests {
         Assert.NotEqual(Quaternion.identity, level.player.transform.rotation);
         Assert.True(Vector3.Dot(victim.transform.forward, (attacker.transform.position - victim.transform.position).normalized) > 0.9f);
         Assert.True(StepUntil(() => State(attacker) == T.STABBING, 150));
+        Engine.Step(100);
+        victim.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Engine.Step(50);
+        Assert.Equal(90f, victim.transform.eulerAngles.y, 1);
     }
 
     [Fact]

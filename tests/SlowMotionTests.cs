@@ -28,6 +28,7 @@ public class SlowMotionTests {
     public void AfterItsTutorialSlowMotionDrainsTheBarThenRefillsIt () {
         Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
         slowMotion.StartSloMo();
+        float pitch = sound.pitch;
         Assert.Equal(0.1f, Time.timeScale);
         Assert.Equal(AnimatorUpdateMode.UnscaledTime, gunAnimator.updateMode);
         Assert.True(sound.isPlaying);
@@ -47,6 +48,7 @@ public class SlowMotionTests {
         Assert.Equal(1f, bar.fillAmount, 2);
         slowMotion.StartSloMo();
         Assert.Equal(0.1f, Time.timeScale);
+        Assert.Equal(pitch, sound.pitch, 3);
     }
 
     [Fact]
