@@ -132,11 +132,10 @@ public class LevelWinFail : MonoBehaviour {
         Constants.isComingFromLevels = true;
 		ShowAdd ();
 		Constants.reset();
-        int tempTotalDragons = 0;
-        Constants.Total_Dragons = tempTotalDragons;
-        Constants.KIll_count_dragons = tempTotalDragons;
-        Constants.WingShots = tempTotalDragons;
-        Constants.HeadShots = tempTotalDragons;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 		if (!PreferenceManager.getGameTutorialShowin ()) {
 			Constants.isComingFromTutorial = true;
 		}
@@ -155,11 +154,10 @@ public class LevelWinFail : MonoBehaviour {
     public void OnRetry(){
         ShowAdd();
 		Constants.reset();
-        int tempTotalDragons = 0;
-        Constants.Total_Dragons = tempTotalDragons;
-        Constants.KIll_count_dragons = tempTotalDragons;
-        Constants.WingShots = tempTotalDragons;
-        Constants.HeadShots = tempTotalDragons;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 		if (!Constants.EventFlowString.Contains ("Retry")) {
 			Constants.AppendIfContainsAndLog (ref Constants.EventFlowString, ":Retry", "FreeDialogue");
 		}
@@ -215,11 +213,10 @@ public class LevelWinFail : MonoBehaviour {
 
         ShowAdd();
 		Constants.reset();
-        int tempTotalDragons = 0;
-        Constants.Total_Dragons = tempTotalDragons;
-        Constants.KIll_count_dragons = tempTotalDragons;
-        Constants.WingShots = tempTotalDragons;
-        Constants.HeadShots = tempTotalDragons;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 		if (!PreferenceManager.getGameTutorialShowin ()) {
 			Constants.isComingFromTutorial = true;
 		}
@@ -551,7 +548,7 @@ public class LevelWinFail : MonoBehaviour {
 					// The level is marked finished only after the server confirms, which later
 					// zeroes XP for repeats.
 					PreferenceManager.SetHasFinishedLevel (Constants.Selected_Level, true);
-				} else if (Constants.discountedWeaponInfo!=null && !Constants.getIsGunUnLocked ((int)Constants.discountedWeaponInfo.id) &&
+				} else if (Constants.discountedWeaponInfo!=null && !Constants.getIsGunUnLocked (Constants.discountedWeaponInfo.id) &&
 					Constants.CachedServerData_GangBO.experiencePoints >= 11 && PreferenceManager.getIsPromoShown () && !PreferenceManager.getIsPromoShownTwice()) {
 					Constants.shouldShowPromoWeapon = true;
 					PreferenceManager.resetIsPromoShown ();

@@ -1251,7 +1251,6 @@ public class PrisonerBehaviour : MonoBehaviour
     {
         if (!isThief || (isThief && snatched))
         {
-            GameObject temp=this.gameObject;
             // Shooting back takes priority over fleeing. Either way the last waypoint is
             // overwritten and the index jumps to it, so the next leg goes straight there.
             if (canShoot && !ExecutedOnce && ShootPoint != null)
@@ -1366,9 +1365,8 @@ public class PrisonerBehaviour : MonoBehaviour
     {
         if (isKillerWithBody)
         {
-            GameObject temp = deadBody;
-            temp.transform.parent = null;
-            temp.GetComponentInChildren<Animator>().SetInteger("State", (int)Point.Transition.FALLDEADBODY);
+            deadBody.transform.parent = null;
+            deadBody.GetComponentInChildren<Animator>().SetInteger("State", (int)Point.Transition.FALLDEADBODY);
         }
     }
     /// <summary>
