@@ -312,7 +312,7 @@ public class LevelWinFail : MonoBehaviour {
         {
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
         }
-        if (Constants.Selected_Level == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
+        if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
         {
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
         }

@@ -311,7 +311,7 @@ public class PrisonerBehaviour : MonoBehaviour
 
                 // While more than 5 units from the thief, the path is refreshed every frame and
                 // the stay is forced over. When close, the timer restarts so the person stays.
-                if (Vector3.Distance(transform.position, thiefTarget.transform.position) > 5.0f)
+                if (Vector3.Distance(transform.position, thiefTarget.transform.position) > distThreshold)
                 {
                     DestSet = false;
                     counter = TCount;
