@@ -32,7 +32,6 @@ public class LevelWinFail : MonoBehaviour {
 	public GameObject GameItems;
 	public GameObject rewardedADBtn;
 	private int reward;
-	private int xp;
 	public Text connectingScreenTxt;
 
 

@@ -60,7 +60,6 @@ public class PrisonerBehaviour : MonoBehaviour
        PrisonerBehaviour enemyPB;
 
        Animator enemyAnimator;
-       NavMeshAgent enemyAgent;
     float DefColliderPosZ;
     float DefColliderRadius;
     CapsuleCollider collider;
@@ -97,7 +96,6 @@ public class PrisonerBehaviour : MonoBehaviour
     bool DestSet;
     Point NextPoint;
     bool ExecutedOnce, killed;
-    RaycastHit hit;
     PlayerScript playerScript;
     bool fireAnimPlaying; //Emit fire beams till fire anim playing
     public bool isOnlyYrotation; //If true enemy will look only y rotation while shooting

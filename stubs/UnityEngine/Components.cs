@@ -106,8 +106,6 @@ namespace UnityEngine
 
     public class Texture : Object { }
 
-    public struct RaycastHit { }
-
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
 
