@@ -121,7 +121,7 @@ public class LevelWinFail : MonoBehaviour {
 	void ShowLevelWinFail()
 	{
 	}
-    void ShowAdd(){
+    void ShowAd(){
 		 Debug.Log("Mopub show request to admanager");
 		NORRELIATapdaqHandler.Instance.ShowAd ();
     }
@@ -129,7 +129,7 @@ public class LevelWinFail : MonoBehaviour {
 
     public void OnMainMenu(){
         Constants.isComingFromLevels = true;
-		ShowAdd ();
+		ShowAd ();
 		Constants.reset();
         Constants.Total_Dragons = 0;
         Constants.KIll_count_dragons = 0;
@@ -151,7 +151,7 @@ public class LevelWinFail : MonoBehaviour {
         OnRetry();
     }
     public void OnRetry(){
-        ShowAdd();
+        ShowAd();
 		Constants.reset();
         Constants.Total_Dragons = 0;
         Constants.KIll_count_dragons = 0;
@@ -210,7 +210,7 @@ public class LevelWinFail : MonoBehaviour {
         Constants.isComingFromLevels = true;
 		GAManager.Instance.LogDesignEvent ("Mission" + Constants.Selected_Level.ToString () + ":Victory:Next");
 
-        ShowAdd();
+        ShowAd();
 		Constants.reset();
         Constants.Total_Dragons = 0;
         Constants.KIll_count_dragons = 0;

@@ -749,8 +749,8 @@ public class PrisonerBehaviour : MonoBehaviour
             enemyAgent.speed = 0f;
             enemyTarget.GetComponentInChildren<Animator>().SetInteger("State", (int)Point.Transition.FREAKOUT);
 
-            PrisonerBehaviour tempbehav = enemyTarget.GetComponent<PrisonerBehaviour>();
-            tempbehav.CarryItem.SetActive(false);
+            PrisonerBehaviour enemyBehaviour = enemyTarget.GetComponent<PrisonerBehaviour>();
+            enemyBehaviour.CarryItem.SetActive(false);
             stolenItem.SetActive(true);
             yield return new WaitForSeconds(2f);
             counter = TCount;
@@ -762,7 +762,7 @@ public class PrisonerBehaviour : MonoBehaviour
             }
             // Restores the victim's agent speed saved before the freeze.
             enemyAgent.speed = initialSpeed;
-            tempbehav.thiefTarget = this.gameObject;
+            enemyBehaviour.thiefTarget = this.gameObject;
         }
     }
 
