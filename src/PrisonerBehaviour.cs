@@ -774,7 +774,6 @@ public class PrisonerBehaviour : MonoBehaviour
     {
         NextPoint = enemyTarget.GetComponent<Point>();
         killed = true;
-        NextPoint = enemyTarget.GetComponent<Point>();
         if (NextPoint.PlayAnimation == Point.Anim.STAB)
         {
             animator.SetInteger("State", (int)Point.Transition.STABBING);
